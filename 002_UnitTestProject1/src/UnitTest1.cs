@@ -3,6 +3,7 @@ using Microsoft.VisualStudio.TestTools.UnitTesting;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnitTestProject1
 {
@@ -33,8 +34,9 @@ namespace UnitTestProject1
             // Every compared field differs here: Age 1 vs 3, Amount 19 vs 18, date null vs now,
             // and both strings.
             List<DifferenceField> result = CompareObjField.CompareObj.CompareObjFieldValue<CompareClass, CompareTarget>(yc, yc1);
-            // Nothing is asserted; the test only prints the differences as JSON.
+            // The differences are printed as JSON, then each field is checked with its Display name.
             Console.Write(JsonConvert.SerializeObject(result));
+            CollectionAssert.AreEquivalent(new[] { "年龄:Age", "数量:Amount", "日期:DateTime", "名称:FName", "身份证:IDCard" }, result.Select(t => t.SourceDescribe + ":" + t.SourceFiledName).ToList());
         }
     }
 
