@@ -31,21 +31,21 @@ namespace CompareObjField
                 throw new Exception("被比较对象不能为空");
             }
 
-            Type type = source.GetType();
+            Type sourceType = source.GetType();
             // Only public instance properties carrying CompareFieldAttribute are compared. The
             // target's unmarked properties are only looked up by name.
-            List<PropertyInfo> srcProperties = type.GetProperties(BindingFlags.Public | BindingFlags.Instance).Where(t => t.GetCustomAttributes(typeof(CompareFieldAttribute), false).FirstOrDefault() != null).ToList();
-            Type type1 = target.GetType();
-            List<PropertyInfo> targetProperties = type1.GetProperties().ToList();
+            List<PropertyInfo> srcProperties = sourceType.GetProperties(BindingFlags.Public | BindingFlags.Instance).Where(t => t.GetCustomAttributes(typeof(CompareFieldAttribute), false).FirstOrDefault() != null).ToList();
+            Type targetType = target.GetType();
+            List<PropertyInfo> targetProperties = targetType.GetProperties().ToList();
             foreach (PropertyInfo pro in srcProperties)
             {
-                object srcAttribute = pro.GetCustomAttributes(typeof(CompareFieldAttribute), false).FirstOrDefault();
+                CompareFieldAttribute srcAttribute = pro.GetCustomAttributes(typeof(CompareFieldAttribute), false).FirstOrDefault() as CompareFieldAttribute;
                 if (srcAttribute == null)
                 {
                     continue;
                 }
-                string TargetFieldName = (srcAttribute as CompareFieldAttribute).TargetFieldName;//目标对象对应属性
-                string TableName = (srcAttribute as CompareFieldAttribute).TableName;
+                string TargetFieldName = srcAttribute.TargetFieldName;//目标对象对应属性
+                string TableName = srcAttribute.TableName;
                 // An empty TargetFieldName means the target property has the same name as the
                 // source property.
                 string targetFieldName = TargetFieldName != "" ? TargetFieldName : pro.Name;
@@ -56,13 +56,13 @@ namespace CompareObjField
                 PropertyInfo targetPropertyInfo = targetProperties.FirstOrDefault(t => t.Name == targetFieldName);
                 if (targetPropertyInfo == null)
                 {
-                    if ((srcAttribute as CompareFieldAttribute).TargetNotExistsSkip)
+                    if (srcAttribute.TargetNotExistsSkip)
                     {
                         continue;
                     }
                     // A missing target property throws unless TargetNotExistsSkip is set on that
                     // field.
-                    throw new Exception(string.Format("比较出现异常，目标对象[{0}]不存在[{1}]字段", type1.Name, targetFieldName));
+                    throw new Exception(string.Format("比较出现异常，目标对象[{0}]不存在[{1}]字段", targetType.Name, targetFieldName));
 
                 }
                 // The target value is kept as text and later converted to the source property's
@@ -87,7 +87,7 @@ namespace CompareObjField
                     }
                     // When set, "" and "0" count as equal on either side, so null and 0 are not
                     // reported as a change.
-                    if ((srcAttribute as CompareFieldAttribute).ZeroEqualNullOrEmpt)
+                    if (srcAttribute.ZeroEqualNullOrEmpt)
                     {
                         if ((sourceValue.ToString() == "" || sourceValue.ToString() == "0") && (targetValue == "" || targetValue == "0"))
                         {
@@ -148,7 +148,7 @@ namespace CompareObjField
                         {
 
 
-                            differences.Add(new DifferenceField { SourceDescribe = sourceDescribe, SourceFiledName = pro.Name.ToString(), SourceValue = sourceValue, TargetValue = targetValue, TableName = TableName });
+                            differences.Add(new DifferenceField { SourceDescribe = sourceDescribe, SourceFiledName = pro.Name, SourceValue = sourceValue, TargetValue = targetValue, TableName = TableName });
 
 
 
@@ -157,14 +157,14 @@ namespace CompareObjField
                     else if (srcData.ToString().Trim() != tarData.ToString().Trim())
                     {
 
-                        differences.Add(new DifferenceField { SourceDescribe = sourceDescribe, SourceFiledName = pro.Name.ToString(), SourceValue = sourceValue, TargetValue = targetValue, TableName = TableName });
+                        differences.Add(new DifferenceField { SourceDescribe = sourceDescribe, SourceFiledName = pro.Name, SourceValue = sourceValue, TargetValue = targetValue, TableName = TableName });
 
 
                     }
                 }
                 catch (Exception)
                 {
-                    differences.Add(new DifferenceField { SourceDescribe = sourceDescribe, SourceFiledName = pro.Name.ToString(), SourceValue = sourceValue, TargetValue = targetValue, TableName = TableName });
+                    differences.Add(new DifferenceField { SourceDescribe = sourceDescribe, SourceFiledName = pro.Name, SourceValue = sourceValue, TargetValue = targetValue, TableName = TableName });
 
 
                 }
