@@ -8,8 +8,8 @@ namespace UnitTestProject1
     public class CompareClass
     {
         /// <summary>
-        /// Display names are the labels the comparison can report; ZeroEqualNullOrEmpt is set only
-        /// on the nullable numeric and date fields.
+        /// Display names are the labels the comparison can report; the nullable numeric and date
+        /// fields set ZeroEqualNullOrEmpt explicitly.
         /// </summary>
         [Display(Name = "年龄")]
         [CompareObjField.CompareFieldAttribute(ZeroEqualNullOrEmpt = true)]
@@ -21,8 +21,8 @@ namespace UnitTestProject1
         [CompareObjField.CompareFieldAttribute(ZeroEqualNullOrEmpt = true)]
         public Nullable<DateTime> DateTime { get; set; }
         /// <summary>
-        /// FName and IDCard use the attribute without ZeroEqualNullOrEmpt, so "19.00" and "19"
-        /// compare as different strings.
+        /// FName and IDCard use the parameterless attribute, which turns ZeroEqualNullOrEmpt on too;
+        /// as strings, "19.00" and "19" still compare as different text.
         /// </summary>
         [Display(Name = "名称")]
         [CompareObjField.CompareFieldAttribute]
